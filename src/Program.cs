@@ -1,0 +1,448 @@
+using System;
+
+namespace quicksort
+{
+    class MainClass
+    {
+        public static void Main(string[] args)
+        {
+            int [,] array = new int [0,0];
+            int max = 0 ;
+            bool flag = true;
+
+            while(flag)
+            {
+            
+                Console.WriteLine("-----------------menu-------------------");
+                Console.WriteLine("n (0,10) = start matrix");
+                Console.WriteLine("'e' = to exit.");
+
+                Console.WriteLine("'im' = init matrix.");
+                Console.WriteLine("'ra' = Random value matrix.");
+                Console.WriteLine("'ga' = Khoi tao matran don vi khop voi gia tri a.");
+
+                Console.WriteLine("'s1' = Sap xep tang.");
+                Console.WriteLine("'s2' = Sap xep giam.");
+                Console.WriteLine("'eq' = Xuat cac gia tri giong nhau.");
+                Console.WriteLine("'p' = print.");
+
+                Console.WriteLine("-------------------------------------");
+                Console.Write("Nhap vao gia tri:");
+                string str = Console.ReadLine();
+
+                if(!string.IsNullOrEmpty(str))
+                {
+                    try
+                    {
+                        if(str == "e")
+                        {
+                            flag = false;
+                            // break leaves the loop at once. Setting flag only matters if the loop
+                            // would otherwise test it again.
+                            break;
+                        }
+                        else if(str == "im")
+                        {
+                            Console.Write("Nhap vao gia tri so n (0,10):");
+                            str = Console.ReadLine();
+                            // max is assigned before the range check, so an out-of-range entry
+                            // still replaces the previous size while array keeps the old table.
+                            max = Convert.ToInt32(str);
+
+                            if(max > 0 && max < 10)
+                            {
+                                Console.WriteLine("Init Matrix cap : {0}",max);
+                                array = InitArray(max);
+                                Console.WriteLine("Result Matrix");
+                                PrintArray(array,max);
+                            }
+                            else
+                            {
+                                Console.WriteLine("Nhap vao gia tri so trong khoang (0,10):");
+                            }
+                        }
+                        else if(str == "s1")
+                        {
+                            Console.WriteLine("Sap xep tang!");
+                            // max stays 0 until a table has been created, so every command that
+                            // reads the table needs this guard. continue redraws the menu.
+                            if(max <= 0)
+                            {
+                                Console.WriteLine("Vui long khoi tao matrix!");
+                                continue;
+                            }
+                            PrintArray(SortArray2D(array,max,false),max);
+                        }
+                        else if(str == "s2")
+                        {
+                            Console.WriteLine("Sap xep giam!");
+                            if(max <= 0)
+                            {
+                                Console.WriteLine("Vui long khoi tao matrix!");
+                                continue;
+                            }
+                            PrintArray(SortArray2D(array,max,true),max);
+                        }
+                        else if(str == "p")
+                        {
+                            Console.WriteLine("Print!");
+                            if(max <= 0)
+                            {
+                                Console.WriteLine("Vui long khoi tao matrix!");
+                                continue;
+                            }
+                            PrintArray(array,max);
+                        }
+                        else if(str == "ra")
+                        {
+                            Console.WriteLine("Random gia tri ngau nhien voi a!");
+                            if(max <= 0)
+                            {
+                                Console.WriteLine("Vui long khoi tao matrix!");
+                                continue;
+                            }
+                            RandomMatrixValue(ref array,max,2,6);
+                            PrintArray(array,max);
+                        }
+                        else if(str == "ga")
+                        {
+                            Console.WriteLine("Khoi tao matran don vi khop voi gia tri a!");
+                            if(max <= 0)
+                            {
+                                Console.WriteLine("Vui long khoi tao matrix!");
+                                continue;
+                            }
+                            PrintArray(GetMatrixHasValue(array,max),max);
+                        }
+                        else if(str == "eq")
+                        {
+                            Console.WriteLine("Xuat cac gia tri giong nhau tu matrix!");
+                            if(max <= 0)
+                            {
+                                Console.WriteLine("Vui long khoi tao matrix!");
+                                continue;
+                            }
+                            GetSameValue(array,max);
+                        }
+                        else
+                        {
+                            // Any input that is not a menu keyword is read as a table size. Text
+                            // that is not a number throws here and lands in the catch below.
+                            max = Convert.ToInt32(str);
+                            if(max > 0 && max < 10)
+                            {
+                                Console.WriteLine("Init Matrix cap : {0}",max);
+                                array = InitArray(max);
+                                Console.WriteLine("Result Matrix");
+                                PrintArray(array,max);
+                            }
+                            else
+                            {
+                                Console.WriteLine("Nhap vao gia tri so trong khoang (0,10):");
+                            }
+                        }
+                        
+                    }
+                    catch(Exception) 
+                    {  
+
+                        Console.WriteLine("Khong the chuyen doi. Vui long Nhap vao gia tri la so!");
+                    }
+  
+                   
+                }
+                
+            }
+            
+        }//main
+
+// array 2d----------------------------------------------------
+        private static int [,] InitArray(int n)
+        {
+            Random random = new Random();
+            
+            if(n > 0 && n < 10 )
+            {
+                int [,] array = new int [n , n];
+                for(int i = 0 ; i < n ; i ++) 
+                {
+                    for(int j = 0 ; j < n ; j++)
+                    {
+                        // Next(1, 100) excludes 100, so cells start between 1 and 99. This fits
+                        // the two-digit {0:00} format used by PrintArray.
+                        array[i,j] = random.Next(1,100);
+                    }
+                }
+                return array;
+            }
+            // Main only calls this with 1..9, so the null branch is not reached from the menu.
+            return null;
+        }
+
+//input3-------------------------------------------------------------
+        private static void RandomMatrixValue(ref int [,] array, int n 
+                                    , int from,int end)
+        {
+            int value_a = 0;
+            Console.Write("Nhap gia tri matrix a= ");
+            string str = Console.ReadLine();
+            if(string.IsNullOrEmpty(str))
+            {
+                Console.WriteLine("Nhap gia tri chua dung! ");
+                return;
+            }
+            // Non-numeric input throws here, and the exception reaches the catch in Main.
+            value_a = Convert.ToInt32(str);
+
+            // With from = 2, only tables of size 3 to 9 receive planted values. Sizes 1 and 2 are
+            // left unchanged.
+            if(n > from && n < 10)
+            {
+                Random random = new Random();
+                
+                int countRandom = random.Next(from,end);
+                Console.WriteLine("Random {0} gia tri {1}",countRandom,value_a);
+
+                
+                for(int j = 0 ; j < countRandom ; j++)
+                {
+                    // Both indices come from Next(0, n), whose upper bound is excluded, so each
+                    // stays within 0..n-1.
+                    int i = random.Next(0,n) , k = random.Next(0,n); 
+                    
+                    array[i, k] = value_a;
+                }
+            }
+
+            
+        }//end input3
+
+//input4--------------------------------------------------------------
+        private static void PrintArray(int [,] array, int n)
+        {
+            Random random = new Random();
+            
+            if(n > 0 && n < 10)
+            {
+                for(int i = 0 ; i < n ; i ++) 
+                {
+                    for(int j = 0 ; j < n ; j++)
+                    {
+                        // {0:00} pads to two digits. Values of 100 or more, and negative values
+                        // such as the -1 written by 'eq', print wider and break the column
+                        // alignment.
+                        Console.Write("{0:00} ",array[i,j]);
+                        
+                    }
+                    Console.WriteLine();
+                }
+            }
+
+        }//end input4
+//input--------------------------------------------------------------
+        static int [,] GetMatrixHasValue(int [,] array, int n)
+        {
+            
+            if(n > 0 && n < 10)
+            {
+                int valueFree = 0;
+                Console.Write("Nhap gia tri matrix a= ");
+                string str = Console.ReadLine();
+                if(string.IsNullOrEmpty(str))
+                {
+                    Console.WriteLine("Nhap gia tri chua dung! ");
+                    return null;
+                }
+                valueFree = Convert.ToInt32(str);
+
+                
+                int [,] arrayNew = new int [n , n];
+                for(int i = 0 ; i < n ; i ++) 
+                {
+                    for(int j = 0 ; j < n ; j++)
+                    {
+                        if(array[i,j] == valueFree)
+                        {
+                            arrayNew[i,j] = 1;
+                        }
+                        else
+                        {
+                            arrayNew[i,j] = 0;
+                        }
+                    }
+                }
+                return arrayNew;
+            }
+            return null;
+
+        }//end 
+//bonus------------------------------------------------------------------
+        private static int [,] SortArray2D(int [,] array , int n , bool isDesc)
+        {
+            if(n > 0)
+            {
+                int [,] array_sort = new int [n , n];
+                int [] array_out = new int[n*n]; 
+                int count = 0;
+
+
+                for(int i = 0 ; i < n ; i ++) 
+                {
+                    for(int j = 0 ; j < n ; j++)
+                    {
+                        array_out[count] = array[i,j];
+                        count ++;
+                    }
+                }
+
+                array_out = SortArray(array_out, n * n , isDesc);
+                count = 0;
+
+                //bosung
+                for(int i = 0 ; i < n ; i ++) 
+                {
+                    for(int j = 0 ; j < n ; j++)
+                    {
+                        array_sort[i,j] = array_out[count];
+                        count ++;
+                    }
+                }
+                return array_sort;
+            }
+            return null;
+        }
+
+        //bonus------------------------------------------------------------------
+        private static int [] SortArray(int [] array,int n, bool isDesc)
+        {
+            if(n < 0)
+            {
+                return null;
+            }
+            int x;
+            int i, j;
+
+            //descending.
+            if(isDesc)
+            {
+                
+                for (i = 0; i < n; i++)
+                {
+                    x = array[i];
+                    j = i - 1;
+      
+                    // Using < shifts only strictly smaller elements right, which moves larger
+                    // values to the front.
+                    while (j >= 0 && array[j] < x)
+                    {
+                        array[j + 1] = array[j];
+                        j = j - 1;
+                    }
+                    array[j + 1] = x;
+                }
+                return array;
+            }
+
+            //accsending
+            for (i = 0; i < n; i++)
+            {
+                x = array[i];
+                j = i - 1;
+      
+                // Using > shifts only strictly larger elements right, which gives ascending order.
+                while (j >= 0 && array[j] > x)
+                {
+                    array[j + 1] = array[j];
+                    j = j - 1;
+                }
+                array[j + 1] = x;
+            }
+            return array;
+
+
+        }//end sort
+
+        private static void GetSameValue(int [,] array , int n)
+        {
+            if(n < 0)
+            {
+                return ;
+            }
+            // demos first holds a flat row-major copy of every cell, taken before any cell is
+            // overwritten, so each pass still reads the original value as its target.
+            int [] demos = new int [n*n]; 
+            int count = 0;
+
+            int target = 0;
+
+            //khoi tao truoc gia tri de so sanh
+            for(int i = 0 ; i < n ; i ++) 
+                {
+                    for(int j = 0 ; j < n ; j++)
+                    {
+                        demos[count] = array[i,j];
+                        count ++;
+                    }
+                }
+
+            count = 0;
+
+            // Each pass counts how often demos[count] occurs in the matrix. Every match after the
+            // first is set to -1 in the caller's array, so a later pass on the same value finds
+            // only one match and records 0. For example, with cells 5, 5, 7 the first pass gives
+            // demos = {2, ...} and leaves 5, -1, 7. The second pass finds one 5 and records 0.
+            while(count < (n*n) )
+            {
+                
+
+                target = demos[count];
+                
+                int value = 0;
+
+                for(int i = 0 ; i < n ; i ++) 
+                {
+                    for(int j = 0 ; j < n ; j++)
+                    {
+                        if(target == array[i,j])
+                        {
+                            value ++;
+                            if(value > 1)
+                            {
+                                // This writes into the array passed in, so the matrix held by Main
+                                // keeps the -1 markers after 'eq' runs.
+                                array[i,j] = -1;
+                            }
+                        }
+                    }
+                }
+                if(value > 1)
+                {
+                    demos[count] = value;
+                }
+                else{
+                    demos[count] = 0;
+
+                }
+                count ++;
+            }
+
+            count = 0;
+
+            // A count above 1 can only sit at the first occurrence of a value, and that cell is
+            // never overwritten, so array[i,j] here still holds the repeated value.
+            for(int i = 0 ; i < n ; i ++) 
+            {
+                for(int j = 0 ; j < n ; j++)
+                {
+                    if(demos[count] > 1 )
+                    {
+                        Console.WriteLine("{0} co {1} gia tri giong nhau", array[i,j] ,demos[count]);
+                    }
+                    
+                    count ++;
+                }
+            }
+        }
+
+    }//class
+}//name space
