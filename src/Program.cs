@@ -45,12 +45,11 @@ namespace quicksort
                         {
                             Console.Write("Nhap vao gia tri so n (0,10):");
                             str = Console.ReadLine();
-                            // max is assigned before the range check, so an out-of-range entry
-                            // still replaces the previous size while array keeps the old table.
-                            max = Convert.ToInt32(str);
+                            int size = Convert.ToInt32(str);
 
-                            if(max > 0 && max < 10)
+                            if(size > 0 && size < 10)
                             {
+                                max = size;
                                 Console.WriteLine("Init Matrix cap : {0}",max);
                                 array = InitArray(max);
                                 Console.WriteLine("Result Matrix");
@@ -128,9 +127,10 @@ namespace quicksort
                         {
                             // Any input that is not a menu keyword is read as a table size. Text
                             // that is not a number throws here and lands in the catch below.
-                            max = Convert.ToInt32(str);
-                            if(max > 0 && max < 10)
+                            int size = Convert.ToInt32(str);
+                            if(size > 0 && size < 10)
                             {
+                                max = size;
                                 Console.WriteLine("Init Matrix cap : {0}",max);
                                 array = InitArray(max);
                                 Console.WriteLine("Result Matrix");

@@ -131,5 +131,13 @@ namespace quicksort.Tests
         {
             Assert.Equal(times, Regex.Matches(Run(input), Regex.Escape(message)).Count);
         }
+
+        [Fact]
+        public void SizeOutOfRangeKeepsMatrix()
+        {
+            List<int[][]> matrices = Matrices(Run("3\n12\nim\n0\np\ne\n"));
+
+            Assert.Equal(matrices[0], matrices[1]);
+        }
     }
 }
