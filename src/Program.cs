@@ -228,9 +228,8 @@ namespace quicksort
                 {
                     for(int j = 0 ; j < n ; j++)
                     {
-                        // {0:00} pads to two digits. Values of 100 or more, and negative values
-                        // such as the -1 written by 'eq', print wider and break the column
-                        // alignment.
+                        // {0:00} pads to two digits. Values of 100 or more, and negative values,
+                        // print wider and break the column alignment.
                         Console.Write("{0:00} ",array[i,j]);
                         
                     }
@@ -368,6 +367,8 @@ namespace quicksort
             {
                 return ;
             }
+            // The -1 markers below go into a copy, so the matrix held by Main stays as it was.
+            array = (int [,])array.Clone();
             // demos first holds a flat row-major copy of every cell, taken before any cell is
             // overwritten, so each pass still reads the original value as its target.
             int [] demos = new int [n*n]; 
@@ -388,7 +389,7 @@ namespace quicksort
             count = 0;
 
             // Each pass counts how often demos[count] occurs in the matrix. Every match after the
-            // first is set to -1 in the caller's array, so a later pass on the same value finds
+            // first is set to -1 in the copy, so a later pass on the same value finds
             // only one match and records 0. For example, with cells 5, 5, 7 the first pass gives
             // demos = {2, ...} and leaves 5, -1, 7. The second pass finds one 5 and records 0.
             while(count < (n*n) )
@@ -408,8 +409,6 @@ namespace quicksort
                             value ++;
                             if(value > 1)
                             {
-                                // This writes into the array passed in, so the matrix held by Main
-                                // keeps the -1 markers after 'eq' runs.
                                 array[i,j] = -1;
                             }
                         }

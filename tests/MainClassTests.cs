@@ -139,5 +139,13 @@ namespace quicksort.Tests
 
             Assert.Equal(matrices[0], matrices[1]);
         }
+
+        [Fact]
+        public void SameValuesLeavesMatrixUnchanged()
+        {
+            List<int[][]> matrices = Matrices(Run("9\neq\np\ne\n"));
+
+            Assert.Equal(matrices[0], matrices[1]);
+        }
     }
 }
