@@ -194,9 +194,7 @@ namespace quicksort
             // Non-numeric input throws here, and the exception reaches the catch in Main.
             value_a = Convert.ToInt32(str);
 
-            // With from = 2, only tables of size 3 to 9 receive planted values. Sizes 1 and 2 are
-            // left unchanged.
-            if(n > from && n < 10)
+            if(n > 0 && n < 10)
             {
                 Random random = new Random();
                 

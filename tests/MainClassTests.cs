@@ -147,5 +147,14 @@ namespace quicksort.Tests
 
             Assert.Equal(matrices[0], matrices[1]);
         }
+
+        [Fact]
+        public void RandomPlantsValueInSmallMatrix()
+        {
+            string output = Run("2\nra\n7\ne\n");
+
+            Assert.Matches(@"Random \d+ gia tri 7\n", output);
+            Assert.Contains(7, Matrices(output)[1].SelectMany(row => row));
+        }
     }
 }
