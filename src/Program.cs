@@ -111,7 +111,11 @@ namespace quicksort
                                 Console.WriteLine("Vui long khoi tao matrix!");
                                 continue;
                             }
-                            PrintArray(GetMatrixHasValue(array,max),max);
+                            int [,] arrayHasValue = GetMatrixHasValue(array,max);
+                            if(arrayHasValue != null)
+                            {
+                                PrintArray(arrayHasValue,max);
+                            }
                         }
                         else if(str == "eq")
                         {
