@@ -64,10 +64,14 @@ namespace quicksort.Tests
             Assert.All(matrix.SelectMany(row => row), value => Assert.InRange(value, 1, 99));
         }
 
-        [Fact]
-        public void PrintShowsSameMatrix()
+        // p after a plain size, after sizes outside 1..9 in both branches, and after eq.
+        [Theory]
+        [InlineData("4\np\ne\n")]
+        [InlineData("3\n12\nim\n0\np\ne\n")]
+        [InlineData("9\neq\np\ne\n")]
+        public void PrintShowsSameMatrix(string input)
         {
-            List<int[][]> matrices = Matrices(Run("4\np\ne\n"));
+            List<int[][]> matrices = Matrices(Run(input));
 
             Assert.Equal(matrices[0], matrices[1]);
         }
@@ -130,22 +134,6 @@ namespace quicksort.Tests
         public void ErrorsPrintTheirMessage(string input, string message, int times)
         {
             Assert.Equal(times, Regex.Matches(Run(input), Regex.Escape(message)).Count);
-        }
-
-        [Fact]
-        public void SizeOutOfRangeKeepsMatrix()
-        {
-            List<int[][]> matrices = Matrices(Run("3\n12\nim\n0\np\ne\n"));
-
-            Assert.Equal(matrices[0], matrices[1]);
-        }
-
-        [Fact]
-        public void SameValuesLeavesMatrixUnchanged()
-        {
-            List<int[][]> matrices = Matrices(Run("9\neq\np\ne\n"));
-
-            Assert.Equal(matrices[0], matrices[1]);
         }
 
         [Fact]
