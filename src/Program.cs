@@ -183,7 +183,6 @@ namespace quicksort
             return null;
         }
 
-//input3-------------------------------------------------------------
         private static void RandomMatrixValue(ref int [,] array, int n 
                                     , int from,int end)
         {
@@ -217,9 +216,8 @@ namespace quicksort
             }
 
             
-        }//end input3
+        }
 
-//input4--------------------------------------------------------------
         private static void PrintArray(int [,] array, int n)
         {
             Random random = new Random();
@@ -239,8 +237,8 @@ namespace quicksort
                 }
             }
 
-        }//end input4
-//input--------------------------------------------------------------
+        }
+
         static int [,] GetMatrixHasValue(int [,] array, int n)
         {
             
@@ -276,8 +274,8 @@ namespace quicksort
             }
             return null;
 
-        }//end 
-//bonus------------------------------------------------------------------
+        }
+
         private static int [,] SortArray2D(int [,] array , int n , bool isDesc)
         {
             if(n > 0)
@@ -299,7 +297,6 @@ namespace quicksort
                 array_out = SortArray(array_out, n * n , isDesc);
                 count = 0;
 
-                //bosung
                 for(int i = 0 ; i < n ; i ++) 
                 {
                     for(int j = 0 ; j < n ; j++)
@@ -313,7 +310,6 @@ namespace quicksort
             return null;
         }
 
-        //bonus------------------------------------------------------------------
         private static int [] SortArray(int [] array,int n, bool isDesc)
         {
             if(n < 0)
