@@ -244,7 +244,7 @@ namespace quicksort
             
             if(n > 0 && n < 10)
             {
-                int valueFree = 0;
+                int value_a = 0;
                 Console.Write("Nhap gia tri matrix a= ");
                 string str = Console.ReadLine();
                 if(string.IsNullOrEmpty(str))
@@ -252,7 +252,7 @@ namespace quicksort
                     Console.WriteLine("Nhap gia tri chua dung! ");
                     return null;
                 }
-                valueFree = Convert.ToInt32(str);
+                value_a = Convert.ToInt32(str);
 
                 
                 int [,] arrayNew = new int [n , n];
@@ -260,7 +260,7 @@ namespace quicksort
                 {
                     for(int j = 0 ; j < n ; j++)
                     {
-                        if(array[i,j] == valueFree)
+                        if(array[i,j] == value_a)
                         {
                             arrayNew[i,j] = 1;
                         }
@@ -367,9 +367,9 @@ namespace quicksort
             }
             // The -1 markers below go into a copy, so the matrix held by Main stays as it was.
             array = (int [,])array.Clone();
-            // demos first holds a flat row-major copy of every cell, taken before any cell is
+            // repeats first holds a flat row-major copy of every cell, taken before any cell is
             // overwritten, so each pass still reads the original value as its target.
-            int [] demos = new int [n*n]; 
+            int [] repeats = new int [n*n]; 
             int count = 0;
 
             int target = 0;
@@ -379,22 +379,22 @@ namespace quicksort
                 {
                     for(int j = 0 ; j < n ; j++)
                     {
-                        demos[count] = array[i,j];
+                        repeats[count] = array[i,j];
                         count ++;
                     }
                 }
 
             count = 0;
 
-            // Each pass counts how often demos[count] occurs in the matrix. Every match after the
+            // Each pass counts how often repeats[count] occurs in the matrix. Every match after the
             // first is set to -1 in the copy, so a later pass on the same value finds
             // only one match and records 0. For example, with cells 5, 5, 7 the first pass gives
-            // demos = {2, ...} and leaves 5, -1, 7. The second pass finds one 5 and records 0.
+            // repeats = {2, ...} and leaves 5, -1, 7. The second pass finds one 5 and records 0.
             while(count < (n*n) )
             {
                 
 
-                target = demos[count];
+                target = repeats[count];
                 
                 int value = 0;
 
@@ -414,10 +414,10 @@ namespace quicksort
                 }
                 if(value > 1)
                 {
-                    demos[count] = value;
+                    repeats[count] = value;
                 }
                 else{
-                    demos[count] = 0;
+                    repeats[count] = 0;
 
                 }
                 count ++;
@@ -431,9 +431,9 @@ namespace quicksort
             {
                 for(int j = 0 ; j < n ; j++)
                 {
-                    if(demos[count] > 1 )
+                    if(repeats[count] > 1 )
                     {
-                        Console.WriteLine("{0} co {1} gia tri giong nhau", array[i,j] ,demos[count]);
+                        Console.WriteLine("{0} co {1} gia tri giong nhau", array[i,j] ,repeats[count]);
                     }
                     
                     count ++;
