@@ -220,8 +220,6 @@ namespace quicksort
 
         private static void PrintArray(int [,] array, int n)
         {
-            Random random = new Random();
-            
             if(n > 0 && n < 10)
             {
                 for(int i = 0 ; i < n ; i ++) 
